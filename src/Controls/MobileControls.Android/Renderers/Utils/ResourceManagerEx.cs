@@ -1,0 +1,26 @@
+using System;
+using System.IO;
+using System.Reflection;
+using MobileControls.Common.Utils;
+namespace MobileControls.Android.Renderers.Utils
+{
+    internal static class ResourceManagerEx
+    {
+        internal static int IdFromTitle(string title, Type type)
+        {
+            var resource = Path.GetFileNameWithoutExtension(title);
+            var id = GetId(type, resource);
+            return id;
+        }
+
+        private static int GetId(Type type, string propertyName)
+        {
+            FieldInfo[] fieldInfos = type.GetFields();
+            var fieldInfo = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.Select(fieldInfos, p => p), p => p.Name == propertyName);
+            if (fieldInfo != null)
+                return (int)fieldInfo.GetValue(type);
+            else
+                return 0;
+        }
+    }
+}

@@ -1,0 +1,69 @@
+using Android.Content;
+using MobileControls.Common.DependancyService;
+
+namespace MobileControls.Android.DependencyService
+{
+    public class DisplayService : IDisplayService
+    {
+        public int GetSoftButtonsHeight()
+        {
+            var styledAttributes = MobileControls.Application.ApplicationContext.Theme.ObtainStyledAttributes(new int[] { global::Android.Resource.Attribute.ActionBarSize });
+            var buttonsHeight = (int)styledAttributes.GetDimension(0, 0);
+            return buttonsHeight;
+        }
+
+        public int GetStatusBarHeight()
+        {
+            int result = -1;
+            int resourceId = MobileControls.Application.Resources.GetIdentifier("status_bar_height", "dimen",
+              "android");
+
+            if (resourceId > 0)
+            {
+                result = MobileControls.Application.Resources.GetDimensionPixelSize(resourceId);
+            }
+            return result;
+        }
+
+        public bool HasSoftButtonBar()
+        {
+            try
+            {
+                var resources = MobileControls.Application.Resources;
+                var resourceId = resources.GetIdentifier("config_navBarInteractionMode", "integer", "android");
+                if (resourceId > 0)
+                {
+                    return resources.GetInteger(resourceId) == 0;   // 0 = NavigationMode.THREE_BUTTONS, 1 = NavigationMode.TWO_BUTTONS, 2 = NavigationMode.GESTURE_NAVIGATION
+                }
+                else
+                {
+                    return true;
+                }
+            }
+            catch { 
+                return true;
+            }
+        }
+
+        public bool HasGestureBar()
+        {
+            try
+            {
+                var resources = MobileControls.Application.Resources;
+                var resourceId = resources.GetIdentifier("config_navBarInteractionMode", "integer", "android");
+                if (resourceId > 0)
+                {
+                    return resources.GetInteger(resourceId) > 0;   // 0 = NavigationMode.THREE_BUTTONS, 1 = NavigationMode.TWO_BUTTONS, 2 = NavigationMode.GESTURE_NAVIGATION
+                }
+                else
+                {
+                    return true;
+                }
+            }
+            catch
+            {
+                return true;
+            }
+        }
+    }
+}
