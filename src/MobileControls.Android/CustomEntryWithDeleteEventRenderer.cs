@@ -4,6 +4,8 @@ using MobileControls.Controls;
 using MobileControls.Droid.Renderers;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(CustomEntryWithDeleteEvent), typeof(CustomEntryWithDeleteEventRenderer))]
+
 namespace MobileControls.Droid.Renderers
 {
     public class CustomEntryWithDeleteEventRenderer : EntryRenderer, IInputFilter

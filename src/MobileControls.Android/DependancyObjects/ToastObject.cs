@@ -6,6 +6,7 @@ using Xamarin.Essentials;
 using MobileControls.Common.DependancyService;
 using MobileControls.Common;
 
+[assembly: Xamarin.Forms.Dependency(typeof(MobileControls.Android.DependancyObjects.Toast))]
 
 namespace MobileControls.Android.DependancyObjects
 {

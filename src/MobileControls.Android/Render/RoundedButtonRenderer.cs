@@ -10,6 +10,8 @@ using MobileControls.Droid.Renderers;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(RoundedButton), typeof(RoundedButtonRenderer))]
+
 namespace MobileControls.Droid.Renderers
 {
     public class RoundedButtonRenderer : ButtonRenderer

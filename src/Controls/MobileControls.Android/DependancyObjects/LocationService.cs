@@ -3,6 +3,8 @@ using Android.Content;
 using Android.Locations;
 using MobileControls.Common.DependancyService;
 
+[assembly: Xamarin.Forms.Dependency(typeof(MobileControls.Android.DependancyObjects.LocationService))]
+
 namespace MobileControls.Android.DependancyObjects
 {
     public class LocationService : ILocationService

@@ -3,6 +3,9 @@ using Android.Graphics.Drawables;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ResolutionGroupName("MobileControls")]
+[assembly: ExportEffect(typeof(MobileControls.Android.Effects.MobileControlsBorderEffect), "BorderEffect")]
+
 namespace MobileControls.Android.Effects
 {
     public class MobileControlsBorderEffect : PlatformEffect

@@ -6,6 +6,8 @@ using Android.Widget;
 using MobileControls.Common.Utils;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportEffect(typeof(MobileControls.Android.Effects.MobileControlsShowHidePassEffect), "ShowHidePassEffect")]
+
 namespace MobileControls.Android.Effects
 {
     public class MobileControlsShowHidePassEffect : PlatformEffect

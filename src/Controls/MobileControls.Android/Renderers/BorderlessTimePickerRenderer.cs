@@ -4,6 +4,8 @@ using Android.Util;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(TimePicker), typeof(MobileControls.Android.Renderers.BorderlessTimePickerRenderer))]
+
 namespace MobileControls.Android.Renderers
 {
     public class BorderlessTimePickerRenderer : TimePickerRenderer

@@ -16,6 +16,8 @@ using Google.Android.Material.Badge;
 using static Google.Android.Material.BottomNavigation.BottomNavigationView;
 using View = Android.Views.View;
 
+[assembly: ExportRenderer(typeof(BottomTabbedPage), typeof(MobileControls.Android.Renderers.BottomNavTabPageRenderer))]
+
 namespace MobileControls.Android.Renderers
 {
     public class BottomNavTabPageRenderer : Xamarin.Forms.Platform.Android.AppCompat.TabbedPageRenderer

@@ -8,6 +8,8 @@ using Android.Widget;
 using Android.Graphics;
 using Color = Xamarin.Forms.Color;
 
+[assembly: ExportRenderer(typeof(Slider), typeof(MobileControls.Android.Renderers.CustomSliderRenderer))]
+
 namespace MobileControls.Android.Renderers
 {
     public class CustomSliderRenderer: SliderRenderer

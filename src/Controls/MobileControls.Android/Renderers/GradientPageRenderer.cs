@@ -6,6 +6,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Color = Xamarin.Forms.Color;
 
+[assembly: ExportRenderer(typeof(GradientContentPage), typeof(MobileControls.Android.Renderers.GradientPageRenderer))]
+
 namespace MobileControls.Android.Renderers
 {
 	public class GradientPageRenderer : PageRenderer

@@ -7,6 +7,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Color = Xamarin.Forms.Color;
 
+[assembly: ExportRenderer(typeof(GradientPopupPage), typeof(MobileControls.Android.Renderers.GradientPopupPageRenderer))]
+
 namespace MobileControls.Android.Renderers
 {
 	public class GradientPopupPageRenderer : MobileControlsBasePopupPageRenderer

@@ -5,6 +5,8 @@ using MobileControls.Common.DependencyService;
 using System.Threading.Tasks;
 using MobileControls.Common.Utils;
 
+[assembly: Xamarin.Forms.Dependency(typeof(MobileControls.Android.DependencyService.AccessibilityService))]
+
 namespace MobileControls.Android.DependencyService
 {
     public class AccessibilityService : IAccessibilityService

@@ -1,6 +1,8 @@
 using Android.Content;
 using MobileControls.Common.DependancyService;
 
+[assembly: Xamarin.Forms.Dependency(typeof(MobileControls.Android.DependencyService.DisplayService))]
+
 namespace MobileControls.Android.DependencyService
 {
     public class DisplayService : IDisplayService

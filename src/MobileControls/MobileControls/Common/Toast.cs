@@ -1,0 +1,16 @@
+namespace MobileControls.Common
+{
+    public enum ToastDuration
+    {
+        Short,
+        Long
+    }
+
+    public enum ToastLocation
+    {
+        Top,
+        Middle,
+        Bottom,
+        BelowMiddle
+    }
+}

@@ -1,0 +1,25 @@
+using Android.OS;
+using Plugin.CurrentActivity;
+using Xamarin.Forms.Platform.Android;
+using Xunit;
+
+// The tests share one device.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace MobileControls.Tests
+{
+    // An app's MainActivity, started as the device starts it.
+    public class MainActivity : FormsAppCompatActivity
+    {
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            Forms.Init(this, savedInstanceState);
+            Xamarin.Essentials.Platform.Init(this, savedInstanceState);
+            CrossCurrentActivity.Current.Init(this, savedInstanceState);
+            Android.MobileControls.Init(this);
+        }
+
+        public static MainActivity Start() => Launch<MainActivity>();
+    }
+}
