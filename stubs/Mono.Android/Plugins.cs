@@ -116,6 +116,8 @@ namespace Google.Android.Material.Snackbar
         const int SnackbarTextId = 0x7f0a01c6;
         ViewGroup parent;
 
+        // the snackbar on screen, as Material's SnackbarManager keeps it
+        public static Snackbar Shown { get; private set; }
         public View View { get; private set; }
         public int Duration { get; private set; }
         public int AnimationMode { get; private set; }
@@ -137,7 +139,11 @@ namespace Google.Android.Material.Snackbar
             return this;
         }
 
-        public void Show() => parent.AddView(View);
+        public void Show()
+        {
+            parent.AddView(View);
+            Shown = this;
+        }
     }
 }
 
