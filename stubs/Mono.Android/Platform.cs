@@ -16,6 +16,9 @@ using AColor = Android.Graphics.Color;
 using AView = Android.Views.View;
 using TabbedPageSpecific = Xamarin.Forms.PlatformConfiguration.AndroidSpecific.TabbedPage;
 
+// the platform's own renderer for an entry that no app renderer is exported for
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Xamarin.Forms.Entry), typeof(Xamarin.Forms.Platform.Android.EntryRenderer))]
+
 namespace Xamarin.Forms.Platform.Android
 {
     public static class ColorExtensions
@@ -50,9 +53,9 @@ namespace Xamarin.Forms.Platform.Android
             var exports = Registrar.Find<ExportRendererAttribute>().Select(x => x.Attribute).ToList();
             for (var type = element.GetType(); type != null; type = type.BaseType)
             {
-                var export = exports.FirstOrDefault(x => x.Target == type);
+                var export = exports.FirstOrDefault(x => x.HandlerType == type);
                 if (export == null) continue;
-                var renderer = (IVisualElementRenderer)Activator.CreateInstance(export.Handler, context);
+                var renderer = (IVisualElementRenderer)Activator.CreateInstance(export.TargetType, context);
                 renderer.SetElement(element);
                 return renderer;
             }

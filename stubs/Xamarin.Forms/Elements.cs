@@ -102,7 +102,10 @@ namespace Xamarin.Forms
         {
             bool sizeChanged = Width != bounds.Width || Height != bounds.Height;
             (X, Y, Width, Height) = (bounds.X, bounds.Y, bounds.Width, bounds.Height);
-            if (sizeChanged) SizeChanged?.Invoke(this, EventArgs.Empty);
+            if (!sizeChanged) return;
+            OnPropertyChanged(nameof(Width));
+            OnPropertyChanged(nameof(Height));
+            SizeChanged?.Invoke(this, EventArgs.Empty);
         }
     }
 

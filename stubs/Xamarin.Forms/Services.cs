@@ -49,8 +49,9 @@ namespace Xamarin.Forms
     [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
     public sealed class ExportRendererAttribute(Type handler, Type target) : Attribute
     {
-        public Type Handler { get; } = handler;
-        public Type Target { get; } = target;
+        // the element type, and the renderer type that renders it
+        public Type HandlerType { get; } = handler;
+        public Type TargetType { get; } = target;
     }
 
     [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]

@@ -1,5 +1,7 @@
+using Android.Content.Res;
 using Android.OS;
 using Plugin.CurrentActivity;
+using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
 
@@ -21,5 +23,12 @@ namespace MobileControls.Tests
         }
 
         public static MainActivity Start() => Launch<MainActivity>();
+
+        // the element rendered by the platform on a device of that density and font scale
+        public static T Render<T>(VisualElement element, float density = 1, float fontScale = 1)
+        {
+            (Resources.System.DisplayMetrics.Density, Resources.System.Configuration.FontScale) = (density, fontScale);
+            return (T)Platform.CreateRendererWithContext(element, Start());
+        }
     }
 }
