@@ -22,11 +22,7 @@ namespace Java.Lang
 {
     public class Object : IDisposable
     {
-        public void Dispose()
-        {
-            Dispose(true);
-            GC.SuppressFinalize(this);
-        }
+        public void Dispose() => Dispose(true);
 
         protected virtual void Dispose(bool disposing) { }
     }

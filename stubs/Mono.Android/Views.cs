@@ -26,14 +26,13 @@ namespace Android.Views
 
     public class MotionEvent : Java.Lang.Object
     {
-        float x, y;
+        float x;
         public MotionEventActions Action { get; private set; }
 
         public float GetX() => x;
-        public float GetY() => y;
 
         public static MotionEvent Obtain(long downTime, long eventTime, MotionEventActions action, float x, float y, int metaState)
-            => new MotionEvent { Action = action, x = x, y = y };
+            => new MotionEvent { Action = action, x = x };
     }
 
     public class KeyEvent(KeyEventActions action, Keycode code) : Java.Lang.Object
