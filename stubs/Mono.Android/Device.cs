@@ -39,11 +39,6 @@ namespace Android
 {
     public static class Resource
     {
-        public static class Attribute
-        {
-            public const int ActionBarSize = 16843499;
-        }
-
         public static class Id
         {
             public const int Content = 16908290;
@@ -116,20 +111,6 @@ namespace Android.Content.Res
         float Value(int id) => Values.TryGetValue(id, out var value) ? value : throw new NotFoundException("Resource ID #0x" + id.ToString("x"));
 
         public class NotFoundException(string message) : Exception(message);
-
-        public class Theme
-        {
-            // attribute id to dimension in dp
-            public Dictionary<int, float> Attributes { get; } = new Dictionary<int, float>();
-
-            public TypedArray ObtainStyledAttributes(int[] attrs)
-                => new TypedArray(attrs.Select(a => Attributes.TryGetValue(a, out var dp) ? dp * System.DisplayMetrics.Density : (float?)null).ToArray());
-        }
-    }
-
-    public class TypedArray(float?[] values)
-    {
-        public float GetDimension(int index, float defValue) => values[index] ?? defValue;
     }
 }
 
@@ -145,11 +126,8 @@ namespace Android.Content
         public const string LocationService = "location", AccessibilityService = "accessibility", InputMethodService = "input_method";
         // the device's system services, one of each
         static readonly Dictionary<string, object> services = new Dictionary<string, object>();
-        static readonly Resources.Theme theme = new Resources.Theme();
 
         public Resources Resources => Resources.System;
-        public Resources.Theme Theme => theme;
-        public Context ApplicationContext => Application.Context;
 
         public object GetSystemService(string name)
         {

@@ -87,13 +87,13 @@ namespace MobileControls.Tests
             var activity = MainActivity.Start();
             var resources = Resources.System;
             resources.DisplayMetrics.Density = 2;
-            activity.Theme.Attributes[global::Android.Resource.Attribute.ActionBarSize] = 56;
             resources.Identifiers["android:dimen/status_bar_height"] = 1;
             resources.Identifiers["android:integer/config_navBarInteractionMode"] = 2;
-            (resources.Values[1], resources.Values[2]) = (24, 2);
+            resources.Identifiers["android:dimen/navigation_bar_height"] = 3;
+            (resources.Values[1], resources.Values[2], resources.Values[3]) = (24, 2, 48);
             var display = DependencyService.Get<IDisplayService>();
 
-            Assert.Equal(112, display.GetSoftButtonsHeight());
+            Assert.Equal(96, display.GetSoftButtonsHeight());
             Assert.Equal(48, display.GetStatusBarHeight());
             Assert.False(display.HasSoftButtonBar());
             Assert.True(display.HasGestureBar());

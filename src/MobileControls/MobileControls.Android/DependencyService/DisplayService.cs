@@ -9,8 +9,8 @@ namespace MobileControls.Android.DependencyService
     {
         public int GetSoftButtonsHeight()
         {
-            var styledAttributes = MobileControls.Application.ApplicationContext.Theme.ObtainStyledAttributes(new int[] { global::Android.Resource.Attribute.ActionBarSize });
-            var buttonsHeight = (int)styledAttributes.GetDimension(0, 0);
+            var resourceId = MobileControls.Application.Resources.GetIdentifier("navigation_bar_height", "dimen", "android");
+            var buttonsHeight = resourceId > 0 ? MobileControls.Application.Resources.GetDimensionPixelSize(resourceId) : 0;
             return buttonsHeight;
         }
 
