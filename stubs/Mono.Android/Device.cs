@@ -1,9 +1,8 @@
 // Stand-in for Mono.Android: the device's application, activities, contexts, resources and system services.
-// Device settings (font scale, density, display size, resource identifiers, theme attributes, location providers,
+// Device settings (font scale, density, display size, resource identifiers, location providers,
 // accessibility state) are plain settable state; what the app sends to the services is kept to be read.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using Android.AccessibilityServices;
 using Android.App;
 using Android.Content;

@@ -84,7 +84,7 @@ namespace MobileControls.Tests
         [Fact]
         public void DisplayValuesComeFromTheDevice()
         {
-            var activity = MainActivity.Start();
+            MainActivity.Start();
             var resources = Resources.System;
             resources.DisplayMetrics.Density = 2;
             resources.Identifiers["android:dimen/status_bar_height"] = 1;
