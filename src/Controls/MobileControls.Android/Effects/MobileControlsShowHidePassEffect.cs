@@ -80,7 +80,7 @@ namespace MobileControls.Android.Effects
                         return true;
                     }
 
-                    OnDrawableTouchListener.ShowKeyboard(v);
+                    ShowKeyboard(v);
                 }
                 catch (Exception ex)
                 {

@@ -37,7 +37,7 @@ namespace MobileControls.Android.Renderers.Utils
             float height = bounds.Bottom - bounds.Top;
 
             // Position the badge in the top-right quadrant of the icon.
-            float radius = ((float)Math.Min(width, height) / 2 - 10) / 2;
+            float radius = (Math.Min(width, height) / 2 - 10) / 2;
             float centerX = width - radius;
 
             float centerY = radius;
