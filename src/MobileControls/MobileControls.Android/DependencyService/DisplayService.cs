@@ -10,8 +10,7 @@ namespace MobileControls.Android.DependencyService
         public int GetSoftButtonsHeight()
         {
             var resourceId = MobileControls.Application.Resources.GetIdentifier("navigation_bar_height", "dimen", "android");
-            var buttonsHeight = resourceId > 0 ? MobileControls.Application.Resources.GetDimensionPixelSize(resourceId) : 0;
-            return buttonsHeight;
+            return resourceId > 0 ? MobileControls.Application.Resources.GetDimensionPixelSize(resourceId) : 0;
         }
 
         public int GetStatusBarHeight()

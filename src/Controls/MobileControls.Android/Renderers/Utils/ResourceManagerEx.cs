@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using MobileControls.Common.Utils;
 namespace MobileControls.Android.Renderers.Utils
@@ -9,14 +10,13 @@ namespace MobileControls.Android.Renderers.Utils
         internal static int IdFromTitle(string title, Type type)
         {
             var resource = Path.GetFileNameWithoutExtension(title);
-            var id = GetId(type, resource);
-            return id;
+            return GetId(type, resource);
         }
 
         private static int GetId(Type type, string propertyName)
         {
             FieldInfo[] fieldInfos = type.GetFields();
-            var fieldInfo = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.Select(fieldInfos, p => p), p => p.Name == propertyName);
+            var fieldInfo = fieldInfos.FirstOrDefault(p => p.Name == propertyName);
             if (fieldInfo != null)
                 return (int)fieldInfo.GetValue(type);
             else
